@@ -1,0 +1,19 @@
+using System;
+
+namespace xIso
+{
+    /// <summary>
+    /// Progress snapshot for extraction; each percent is an integer value.
+    /// </summary>
+    public class ExtractXGDProgressArgs
+    {
+        public string FileName { get; set; }
+        public long FileSize { get; set; }
+        public long FileSizeCopied { get; set; }
+        public Int32 FilePercent { get; set; }
+        public Int32 TotalPercent { get; set; }
+        public Int32 TotalFiles { get; set; }
+        public long TotalSizeCopied { get; set; }
+        public long TotalSize { get; set; }
+    }
+}

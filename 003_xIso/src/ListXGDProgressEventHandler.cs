@@ -1,0 +1,7 @@
+namespace xIso
+{
+    /// <summary>
+    /// Raised with each entry name as it is listed.
+    /// </summary>
+    public delegate void ListXGDProgressEventHandler(object sender, string FileName);
+}
