@@ -125,6 +125,9 @@ namespace xIso.Core
             //Sanity check
             if (Offset < 0)
                 return;
+            // Offset 0 is the first entry of a folder: report the folder entered.
+            if (Offset == 0)
+                Worker.ReportProgress(0, Path);
             ulong TotalOffset = Convert.ToUInt64((Sector * SectorSize) + bigOffset);
             ushort Left = Reader.ReadInt16Long(Convert.ToInt64(TotalOffset) + Offset + LEFT_OFFSET);
             ushort Right = Reader.ReadInt16Long(Convert.ToInt64(TotalOffset) + Offset + RIGHT_OFFSET);
@@ -146,7 +149,6 @@ namespace xIso.Core
                 LSDirs.Add(File);
                 // Recursive call if part on the list directories
                 Parse(Reader, Convert.ToInt64(Sector2), 0, Path + PathD);
-                Path = Path.Replace(PathD, string.Empty);
             }
             else
             {
