@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using xIso;
 using xDrive;
 using XGD.Extract.Core;
+using xIso.Core;
 
 namespace XGD.Extract
 {
@@ -237,6 +238,7 @@ namespace XGD.Extract
             this._Iso.FinishExtract += this._Iso_FinishExtractLocal;
             this._Iso.FinishPrepareCopy += this._Iso_FinishPrepareCopy;
             this._Iso.FileExtracted += this._Iso_FileExtracted;
+            this._Iso.Speed += this._Iso_Speed;
         }
 
         #endregion Methods

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using xIso;
 using xDrive;
 using XGD.Extract.Core;
+using xIso.Core;
 
 namespace XGD.Extract
 {

@@ -25,7 +25,7 @@ namespace XGDExtract.Tests
             var done = new ManualResetEventSlim();
             xDriveResult result = default(xDriveResult);
             drive.FinishList += (s, r) => { result = r; done.Set(); };
-            Assert.True(drive.Open(IsoTests.WriteXGD3()));
+            Wait.Start(() => Assert.True(drive.Open(IsoTests.WriteXGD3())));
             Wait.For(done, "FinishList");
             return result;
         }
@@ -53,7 +53,7 @@ namespace XGDExtract.Tests
             drive.ProgressExtractLocal += (s, e) => { if (e.TotalPercent == 100) progress.Set(); };
             drive.FinishExtractLocal += (s, e) => finished.Set();
 
-            drive.Extract(list.listFiles, output);
+            Wait.Start(() => drive.Extract(list.listFiles, output));
 
             Wait.For(finished, "FinishExtractLocal");
             Wait.For(progress, "ProgressExtractLocal at 100 %");
@@ -70,7 +70,7 @@ namespace XGDExtract.Tests
             var finished = new ManualResetEventSlim();
             drive.FinishExtractLocal += (s, e) => finished.Set();
 
-            drive.ExtractFTP(FtpServer.Server, mFtp.Port, FtpServer.User, FtpServer.Password, list.listFiles, remote, false);
+            Wait.Start(() => drive.ExtractFTP(FtpServer.Server, mFtp.Port, FtpServer.User, FtpServer.Password, list.listFiles, remote, false));
 
             Wait.For(finished, "FinishExtractLocal");
             IsoTests.AssertTree(local, "$SystemUpdate/");

@@ -28,9 +28,9 @@ namespace XGDExtract.Tests
         {
             var done = new ManualResetEventSlim();
             xISOResult result = default(xISOResult);
-            iso.ProgressList += (s, folder) => { lock (done) folders?.Add(folder); };
+            iso.ProgressList += (s, folder) => folders?.Add(folder);
             iso.FinishList += (s, r) => { result = r; done.Set(); };
-            Assert.True(iso.Open(path));
+            Wait.Start(() => Assert.True(iso.Open(path)));
             Wait.For(done, "FinishList");
             return result;
         }
@@ -96,7 +96,7 @@ namespace XGDExtract.Tests
             iso.FileExtracted += (s, n) => { if (n == 4) last.Set(); };
             iso.FinishExtract += (s, e) => finished.Set();
 
-            iso.Extract(list.listFiles, output, false);
+            Wait.Start(() => iso.Extract(list.listFiles, output, false));
 
             Wait.For(finished, "FinishExtract");
             Wait.For(prepared, "FinishPrepareCopy");
@@ -115,7 +115,7 @@ namespace XGDExtract.Tests
             var finished = new ManualResetEventSlim();
             iso.FinishExtract += (s, e) => finished.Set();
 
-            iso.ExtractFTP(FtpServer.Server, mFtp.Port, FtpServer.User, FtpServer.Password, list.listFiles, remote);
+            Wait.Start(() => iso.ExtractFTP(FtpServer.Server, mFtp.Port, FtpServer.User, FtpServer.Password, list.listFiles, remote));
 
             Wait.For(finished, "FinishExtract");
             AssertTree(local);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
+using XGD.Extract.IO;
 
 namespace XGD.Extract.FTP
 {
@@ -152,7 +153,7 @@ namespace XGD.Extract.FTP
                 // The Tag holds the ftpFiles entry that the menus, double-click and left-click
                 // read back.
                 item.Tag = entry;
-                item.SubItems.Add(new ListViewItem.ListViewSubItem(item, Core.Tools.FormatSizeBinary(entry.Size, 2)));
+                item.SubItems.Add(new ListViewItem.ListViewSubItem(item, xIso.Core.Tools.FormatSizeBinary(entry.Size, 2)));
                 listViewFTP.Items.Add(item);
             }
             // Both are updated only once the listing has been displayed. lastcurrentDir is what
@@ -654,9 +655,9 @@ namespace XGD.Extract.FTP
                 {
                     // controle si on a un backslash de fin
                     string DirectoryPathRoot = oF.SelectedPath;
-                    if (DirectoryPathRoot.LastIndexOf('\\') != DirectoryPathRoot.Length - 1)
+                    if (DirectoryPathRoot.LastIndexOf(Path.DirectorySeparatorChar) != DirectoryPathRoot.Length - 1)
                     {
-                        DirectoryPathRoot = DirectoryPathRoot + "\\";
+                        DirectoryPathRoot = DirectoryPathRoot + Path.DirectorySeparatorChar;
                     }
                     // Chemin maitre root
                     string Maitre = new DirectoryInfo(DirectoryPathRoot).Name;
@@ -676,7 +677,7 @@ namespace XGD.Extract.FTP
                     foreach (string item in Directory.GetFiles(DirectoryPathRoot, "*.*", SearchOption.AllDirectories))
                     {
                         lFi = new FileInfo(item);
-                        GetPath = lFi.Directory.FullName + "\\";
+                        GetPath = lFi.Directory.FullName + Path.DirectorySeparatorChar;
                         // Leaves the subfolder relative to the chosen root. "C:\src\game\data\"
                         // becomes "data/". A file directly in the root gives "" and goes to
                         // RemoteRoot.

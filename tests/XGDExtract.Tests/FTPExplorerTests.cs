@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using XGD.Extract.Core;
+using XGD.Extract.FTP;
+using Xunit;
+
+namespace XGDExtract.Tests
+{
+    [Collection("FTP")]
+    public class FTPExplorerTests
+    {
+        private readonly FtpServer mFtp;
+
+        public FTPExplorerTests(FtpServer ftp)
+        {
+            mFtp = ftp;
+            Options.FTPServer = FtpServer.Server;
+            Options.FTPPort = ftp.Port;
+            Options.FTPUser = FtpServer.User;
+            Options.FTPPassword = FtpServer.Password;
+        }
+
+        private static bool Listed(Form explorer)
+        {
+            return UI.Get<string>(explorer, "currentDir") != null && !Application.OpenForms.OfType<FTPWaiting>().Any()
+                && !UI.Get<System.ComponentModel.BackgroundWorker>(explorer, "backgroundWorkerChnageDir").IsBusy;
+        }
+
+        private static ListViewItem Item(Form explorer, string name)
+        {
+            return UI.Get<ListView>(explorer, "listViewFTP").Items.Cast<ListViewItem>().Single(i => i.Text == name);
+        }
+
+        private static void DoubleClick(Form explorer, string name)
+        {
+            System.Drawing.Rectangle bounds = Item(explorer, name).Bounds;
+            explorer.GetType().GetMethod("listViewFTP_MouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(explorer, new object[] { null, new MouseEventArgs(MouseButtons.Left, 2, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0) });
+        }
+
+        [Fact]
+        public void Explorer_ListsOpensGoesUpAndChangesView()
+        {
+            string remote = mFtp.NewFolder(out string local);
+            string folder = remote.Trim('/');
+            File.WriteAllBytes(Path.Combine(local, "notes.txt"), new byte[3072]);
+            Directory.CreateDirectory(Path.Combine(local, "sub"));
+            File.WriteAllBytes(Path.Combine(local, "sub", "default.xex"), new byte[10]);
+
+            UI.Run(() => new FTPExplorer(),
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    Assert.Equal(0, Item(explorer, folder).ImageIndex);
+                    DoubleClick(explorer, folder);
+                    return true;
+                },
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    Assert.Equal(remote, UI.Get<string>(explorer, "currentDir"));
+                    var items = UI.Get<ListView>(explorer, "listViewFTP").Items.Cast<ListViewItem>();
+                    Assert.Equal(new[] { "sub 0 2.00 Ko", "notes.txt 9 3.00 Ko" },
+                        items.Select(i => i.Text + " " + i.ImageIndex + " " + i.SubItems[1].Text.Replace(',', '.')));
+                    DoubleClick(explorer, "sub");
+                    return true;
+                },
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    Assert.Equal(2, Item(explorer, "default.xex").ImageIndex);
+                    UI.Get<Button>(explorer, "buttonUp").PerformClick();
+                    return true;
+                },
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    Assert.Equal(remote, UI.Get<string>(explorer, "currentDir"));
+                    Assert.EndsWith(remote, UI.Get<TextBox>(explorer, "textBoxPath").Text);
+                    UI.Get<ToolStripMenuItem>(explorer, "detailsToolStripMenuItem").PerformClick();
+                    Assert.Equal(View.Details, UI.Get<ListView>(explorer, "listViewFTP").View);
+                    UI.Get<ToolStripMenuItem>(explorer, "listToolStripMenuItem").PerformClick();
+                    Assert.Equal(View.List, UI.Get<ListView>(explorer, "listViewFTP").View);
+                    return true;
+                });
+        }
+
+        [Fact]
+        public void CreateDirectory_RefusesAnEmptyNameThenCreatesTheFolder()
+        {
+            string name = "new" + Guid.NewGuid().ToString("N");
+            UI.Run(() => new FTPExplorer(),
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    explorer.BeginInvoke((MethodInvoker)UI.Get<ToolStripMenuItem>(explorer, "createDirectoryToolStripMenuItem").PerformClick);
+                    return true;
+                },
+                explorer =>
+                {
+                    DirectoryName dialog = Application.OpenForms.OfType<DirectoryName>().SingleOrDefault();
+                    if (dialog == null)
+                        return false;
+                    dialog.BeginInvoke((MethodInvoker)UI.Get<Button>(dialog, "buttonOK").PerformClick);
+                    return true;
+                },
+                explorer =>
+                {
+                    Form message = Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Text == "error");
+                    if (message == null)
+                        return false;
+                    message.Close();
+                    return true;
+                },
+                explorer =>
+                {
+                    DirectoryName dialog = Application.OpenForms.OfType<DirectoryName>().Single();
+                    Assert.Null(dialog.DirName);
+                    UI.Get<TextBox>(dialog, "textBoxName").Text = name;
+                    UI.Get<Button>(dialog, "buttonOK").PerformClick();
+                    return true;
+                },
+                explorer =>
+                {
+                    if (Application.OpenForms.OfType<DirectoryName>().Any() || !Listed(explorer))
+                        return false;
+                    Assert.Equal(0, Item(explorer, name).ImageIndex);
+                    return true;
+                });
+            Assert.True(Directory.Exists(Path.Combine(mFtp.Root, name)));
+        }
+    }
+}
