@@ -107,6 +107,23 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
+        public void CancelExtractLocal_StopsAfterTheCurrentBlock()
+        {
+            Iso iso = new Iso();
+            xISOResult list = List(iso, WriteXGD3());
+            string output = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
+            var finished = new ManualResetEventSlim();
+            iso.ProgressExtract += (s, e) => iso.CancelExtractLocal();
+            iso.FinishExtract += (s, e) => finished.Set();
+
+            Wait.Start(() => iso.Extract(list.listFiles, output));
+
+            Wait.For(finished, "FinishExtract");
+            Assert.Equal(131072, new FileInfo(Path.Combine(output, "default.xex")).Length);
+            Assert.Single(Directory.GetFiles(output, "*", SearchOption.AllDirectories));
+        }
+
+        [Fact]
         public void ExtractFTP_UploadsTheTree()
         {
             Iso iso = new Iso();
