@@ -47,7 +47,7 @@ namespace XGDExtract.Tests
         {
             Drive drive = new Drive();
             xDriveResult list = Open(drive);
-            string output = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
+            string output = IsoTests.NewOutputFolder();
             var finished = new ManualResetEventSlim();
             var progress = new ManualResetEventSlim();
             drive.ProgressExtractLocal += (s, e) => { if (e.TotalPercent == 100) progress.Set(); };

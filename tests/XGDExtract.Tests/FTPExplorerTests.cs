@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using XGD.Extract.Core;
 using XGD.Extract.FTP;
 using Xunit;
 
@@ -16,10 +15,6 @@ namespace XGDExtract.Tests
         public FTPExplorerTests(FtpServer ftp)
         {
             mFtp = ftp;
-            Options.FTPServer = FtpServer.Server;
-            Options.FTPPort = ftp.Port;
-            Options.FTPUser = FtpServer.User;
-            Options.FTPPassword = FtpServer.Password;
         }
 
         private static bool Listed(Form explorer)

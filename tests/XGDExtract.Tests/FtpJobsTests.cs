@@ -22,10 +22,6 @@ namespace XGDExtract.Tests
         public FtpJobsTests(FtpServer ftp)
         {
             mFtp = ftp;
-            Options.FTPServer = FtpServer.Server;
-            Options.FTPPort = ftp.Port;
-            Options.FTPUser = FtpServer.User;
-            Options.FTPPassword = FtpServer.Password;
         }
 
         private static string NewLocalFolder()

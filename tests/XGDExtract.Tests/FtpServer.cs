@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using XGD.Extract.Core;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,7 +13,7 @@ namespace XGDExtract.Tests
 {
     /// <summary>
     /// Debian's pyftpdlib on a free loopback port, serving a temp folder with write access, for
-    /// the whole test run.
+    /// the whole test run; the program's Options point at it.
     /// </summary>
     public class FtpServer : IDisposable
     {
@@ -34,6 +35,10 @@ namespace XGDExtract.Tests
             { UseShellExecute = false, RedirectStandardError = true });
             mProcess.ErrorDataReceived += (s, e) => { };
             mProcess.BeginErrorReadLine();
+            Options.FTPServer = Server;
+            Options.FTPPort = Port;
+            Options.FTPUser = User;
+            Options.FTPPassword = Password;
             for (int i = 0; i < 100; i++)
             {
                 try

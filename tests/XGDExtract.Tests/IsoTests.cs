@@ -24,6 +24,14 @@ namespace XGDExtract.Tests
             return TestImage.Write(TestImage.XGD3, TestImage.XGD3Media, MediaId, TestImage.Tree());
         }
 
+        /// <summary>
+        /// A folder to extract into, as the main window hands it on: with a trailing separator.
+        /// </summary>
+        internal static string NewOutputFolder()
+        {
+            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
+        }
+
         private static xISOResult List(Iso iso, string path, List<string> folders = null)
         {
             var done = new ManualResetEventSlim();
@@ -86,7 +94,7 @@ namespace XGDExtract.Tests
         {
             Iso iso = new Iso();
             xISOResult list = List(iso, WriteXGD3());
-            string output = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
+            string output = NewOutputFolder();
             var prepared = new ManualResetEventSlim();
             var progress = new ManualResetEventSlim();
             var last = new ManualResetEventSlim();
@@ -111,7 +119,7 @@ namespace XGDExtract.Tests
         {
             Iso iso = new Iso();
             xISOResult list = List(iso, WriteXGD3());
-            string output = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
+            string output = NewOutputFolder();
             var finished = new ManualResetEventSlim();
             iso.ProgressExtract += (s, e) => iso.CancelExtractLocal();
             iso.FinishExtract += (s, e) => finished.Set();
