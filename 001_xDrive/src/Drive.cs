@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using xIso;
 
 namespace xDrive
@@ -51,12 +52,19 @@ namespace xDrive
         #region "   Core "
 
         /// <summary>
-        /// Returns false when the disc holds no XGD descriptor; otherwise the results arrive
-        /// through FinishList.
+        /// Returns false when the device can't be read or the disc holds no XGD descriptor;
+        /// otherwise the results arrive through FinishList.
         /// </summary>
         public bool Open(string DevicePath)
         {
-            return mIso.Open(DevicePath);
+            try
+            {
+                return mIso.Open(DevicePath);
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return false;
+            }
         }
 
         public void Extract(xDriveFile[] xFiles, string DirectoryOut, bool ExtractSystemUpdate = true)

@@ -31,6 +31,12 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
+        public void Open_ReturnsFalseWhenTheDeviceCannotBeRead()
+        {
+            Assert.False(new Drive().Open(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "sr0")));
+        }
+
+        [Fact]
         public void Open_ListsTheDisc()
         {
             xDriveResult result = Open(new Drive());

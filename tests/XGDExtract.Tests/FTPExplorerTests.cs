@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using XGD.Extract.FTP;
@@ -84,6 +85,24 @@ namespace XGDExtract.Tests
                     Assert.Equal(View.List, UI.Get<ListView>(explorer, "listViewFTP").View);
                     return true;
                 });
+        }
+
+        [Fact]
+        public void SelectDir_ShowsOKAndUpAndOKKeepsTheFolder()
+        {
+            FTPExplorer picker = null;
+            UI.Run(() => picker = new FTPExplorer(true),
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    Rectangle client = UI.Get<Control>(explorer, "Background").ClientRectangle;
+                    Assert.True(client.Contains(UI.Get<Button>(explorer, "buttonOK").Bounds), "OK is cut off");
+                    Assert.True(client.Contains(UI.Get<Button>(explorer, "buttonUp").Bounds), "Up is cut off");
+                    UI.Get<Button>(explorer, "buttonOK").PerformClick();
+                    return true;
+                });
+            Assert.Equal("/", picker.lastcurrentDir);
         }
 
         [Fact]

@@ -29,9 +29,9 @@ namespace XGD.Extract.FTP
             Connect();
             if (SelectDir)
             {
-                // buttonOK sits at y 422 with height 23, below the 426-pixel client area. The
-                // larger size makes room for it.
-                this.Size = new System.Drawing.Size(488, 477);
+                // buttonOK sits below the client area; the window is made tall enough to show it,
+                // from the controls as they are once scaled to the font.
+                this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, buttonOK.Bottom + 4);
                 buttonOK.Visible = true;
             }
             mediumIconsToolStripMenuItem1.Checked = true;
