@@ -19,12 +19,11 @@ namespace LibFTP
             get { return mClient.IsConnected; }
         }
 
+        // The callers only set it.
         public FtpDataChannelType DataChannelType
         {
-            get { return mDataChannelType; }
             set
             {
-                mDataChannelType = value;
                 switch (value)
                 {
                     case FtpDataChannelType.Active:
@@ -39,7 +38,6 @@ namespace LibFTP
                 }
             }
         }
-        private FtpDataChannelType mDataChannelType = FtpDataChannelType.Auto;
 
         // Buffer sizes the callers ask for; FluentFTP sizes its own socket and stream buffers.
         public int SendBufferSize { get; set; }
