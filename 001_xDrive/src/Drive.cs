@@ -110,7 +110,9 @@ namespace xDrive
         private void mIso_FinishList(object sender, xISOResult Results)
         {
             if (FinishList != null)
-                FinishList(this, new xDriveResult(ToDrive(Results.listFiles), ToDrive(Results.listDirectories), Results.mediaID, Results.XGDType));
+                // A listing that failed or was cancelled has no lists, and no result either.
+                FinishList(this, Results.listFiles == null ? default(xDriveResult)
+                    : new xDriveResult(ToDrive(Results.listFiles), ToDrive(Results.listDirectories), Results.mediaID, Results.XGDType));
         }
 
         private void mIso_ProgressExtract(object sender, xIso.ExtractXGDProgressArgs e)

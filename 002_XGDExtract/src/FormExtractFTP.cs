@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using xIso;
 using xDrive;
@@ -92,11 +93,12 @@ namespace XGD.Extract
         {
             if (this.count == 0)
             {
+                Exception error = ((AsyncCompletedEventArgs)e).Error;
                 MessageBox.Show(
-                    "Extraction terminée.", 
+                    error == null ? "Extraction terminée." : error.Message, 
                     "", 
                     MessageBoxButtons.OK, 
-                    MessageBoxIcon.Asterisk);
+                    error == null ? MessageBoxIcon.Asterisk : MessageBoxIcon.Error);
                 count++;
             }
             Close();
@@ -129,11 +131,12 @@ namespace XGD.Extract
         {
             if (this.count == 0)
             {
+                Exception error = ((AsyncCompletedEventArgs)e).Error;
                 MessageBox.Show(
-                    "Extraction terminée.", 
+                    error == null ? "Extraction terminée." : error.Message, 
                     "", 
                     MessageBoxButtons.OK, 
-                    MessageBoxIcon.Asterisk);
+                    error == null ? MessageBoxIcon.Asterisk : MessageBoxIcon.Error);
                 count++;
             }
             Close();

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using xIso;
 using xDrive;
@@ -90,11 +91,12 @@ namespace XGD.Extract
         {
             if (this.count == 0)
             {
+                Exception error = ((AsyncCompletedEventArgs)e).Error;
                 MessageBox.Show(
-                    "Extraction terminée.", 
+                    error == null ? "Extraction terminée." : error.Message, 
                     "", 
                     MessageBoxButtons.OK, 
-                    MessageBoxIcon.Asterisk);
+                    error == null ? MessageBoxIcon.Asterisk : MessageBoxIcon.Error);
                 count++;
             }
             Close();
@@ -122,11 +124,12 @@ namespace XGD.Extract
         {
             if (this.count == 0)
             {
+                Exception error = ((AsyncCompletedEventArgs)e).Error;
                 MessageBox.Show(
-                    "Extraction terminée.", 
+                    error == null ? "Extraction terminée." : error.Message, 
                     "", 
                     MessageBoxButtons.OK, 
-                    MessageBoxIcon.Asterisk);
+                    error == null ? MessageBoxIcon.Asterisk : MessageBoxIcon.Error);
                 count++;
             }
             Close();

@@ -76,6 +76,11 @@ namespace XGD.Extract
 
         private void mIso_FinishList(object sender, xISOResult Results)
         {
+            if (Results.listFiles == null)
+            {
+                ShowFailure("Image non reconnue.");
+                return;
+            }
             isDrive = false;
             mISOFiles = Results.listFiles;
             ShowList(Results.XGDType, Results.mediaID, Results.totalFiles, Results.totalDirecories, Results.totalSize,
@@ -84,6 +89,11 @@ namespace XGD.Extract
 
         private void mDrive_FinishList(object sender, xDriveResult Results)
         {
+            if (Results.listFiles == null)
+            {
+                ShowFailure("Disque non reconnu.");
+                return;
+            }
             isDrive = true;
             mDriveFiles = Results.listFiles;
             ShowList(Results.XGDType, Results.mediaID, Results.totalFiles, Results.totalDirecories, Results.totalSize,
@@ -99,6 +109,20 @@ namespace XGD.Extract
             listViewFiles.Items.AddRange(Items);
             buttonExtractLocal.Enabled = true;
             buttonExtractFTP.Enabled = true;
+        }
+
+        /// <summary>
+        /// A listing that failed leaves nothing to extract: the source now read is no longer the
+        /// one the last list came from.
+        /// </summary>
+        private void ShowFailure(string Message)
+        {
+            labelProgress.Text = "";
+            labelInfo.Text = "";
+            listViewFiles.Items.Clear();
+            buttonExtractLocal.Enabled = false;
+            buttonExtractFTP.Enabled = false;
+            MessageBox.Show(Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private static ListViewItem FileItem(string Name, long Size)

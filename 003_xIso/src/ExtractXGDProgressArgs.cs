@@ -15,5 +15,14 @@ namespace xIso
         public Int32 TotalFiles { get; set; }
         public long TotalSizeCopied { get; set; }
         public long TotalSize { get; set; }
+
+        /// <summary>
+        /// Each report hands on a copy, so the worker can go on filling its own while the form
+        /// reads it.
+        /// </summary>
+        internal ExtractXGDProgressArgs Copy()
+        {
+            return (ExtractXGDProgressArgs)MemberwiseClone();
+        }
     }
 }

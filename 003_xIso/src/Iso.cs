@@ -60,6 +60,8 @@ namespace xIso
         public event ListXGDProgressEventHandler ProgressList;
         public event ListXGDFinishEventHandler FinishList;
         public event ExtractXGDProgressHandler ProgressExtract;
+        // FinishExtract hands on the worker's RunWorkerCompletedEventArgs: Error is set when the
+        // extraction failed.
         public event EventHandler FinishExtract;
         public event ExtractXGDProgressFileHandler FileExtracted;
         public event EventHandler FinishPrepareCopy;
@@ -102,11 +104,11 @@ namespace xIso
             }
         }
 
-        private void OnFinishExtract()
+        private void OnFinishExtract(EventArgs e)
         {
             if (FinishExtract != null)
             {
-                FinishExtract(this, new EventArgs());
+                FinishExtract(this, e);
             }
         }
 
@@ -187,7 +189,6 @@ namespace xIso
         public bool Open(string ISOPath)
         {
             int mediaOffset = 0;
-            IsoPath = ISOPath;
             LSFiles = new List<xISOFile>();
             LSDirs = new List<xISOFile>();
             iType xisoType = GetType(ISOPath);
@@ -216,6 +217,8 @@ namespace xIso
             {
                 return false;
             }
+            // Set only for a recognised image, so that it always goes with bigOffset.
+            IsoPath = ISOPath;
             if (mediaOffset != -9)
             {
                 MediaID = GetMediaID(ISOPath, mediaOffset);
@@ -291,7 +294,7 @@ namespace xIso
 
         private void mExtractFTPXGD_Finish(object sender, EventArgs e)
         {
-            OnFinishExtract();
+            OnFinishExtract(e);
         }
 
         private void mExtractFTPXGD_FinishPrepareCopy(object sender, EventArgs e)
@@ -346,7 +349,7 @@ namespace xIso
 
         private void mExtractXGD_Finish(object sender, EventArgs e)
         {
-            OnFinishExtract();
+            OnFinishExtract(e);
         }
 
         private void mExtractXGD_Progress(object sender, ExtractXGDProgressArgs e)

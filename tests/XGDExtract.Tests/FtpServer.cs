@@ -26,10 +26,7 @@ namespace XGDExtract.Tests
         {
             Root = Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Root);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = FreePort();
             mProcess = Process.Start(new ProcessStartInfo("/usr/bin/python3",
                 $"-m pyftpdlib -i {Server} -p {Port} -u {User} -P {Password} -w -d {Root}")
             { UseShellExecute = false, RedirectStandardError = true });
@@ -48,6 +45,34 @@ namespace XGDExtract.Tests
                 catch (SocketException) { Thread.Sleep(100); }
             }
             throw new InvalidOperationException("pyftpdlib did not start");
+        }
+
+        /// <summary>
+        /// A loopback port that nothing listens on.
+        /// </summary>
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Runs a step with the program's Options pointing at a port where no server answers.
+        /// </summary>
+        public void Unreachable(Action step)
+        {
+            Options.FTPPort = FreePort();
+            try
+            {
+                step();
+            }
+            finally
+            {
+                Options.FTPPort = Port;
+            }
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -32,7 +33,7 @@ namespace XGDExtract.Tests
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
         }
 
-        private static xISOResult List(Iso iso, string path, List<string> folders = null)
+        internal static xISOResult List(Iso iso, string path, List<string> folders = null)
         {
             var done = new ManualResetEventSlim();
             xISOResult result = default(xISOResult);
@@ -144,6 +145,29 @@ namespace XGDExtract.Tests
 
             Wait.For(finished, "FinishExtract");
             AssertTree(local);
+        }
+    
+        private static Exception ExtractFTP(xISOResult list, int port, string remote)
+        {
+            Iso iso = new Iso();
+            Exception error = null;
+            var finished = new ManualResetEventSlim();
+            iso.FinishExtract += (s, e) => { error = ((AsyncCompletedEventArgs)e).Error; finished.Set(); };
+            Wait.Start(() => iso.ExtractFTP(FtpServer.Server, port, FtpServer.User, FtpServer.Password, list.listFiles, remote));
+            Wait.For(finished, "FinishExtract");
+            return error;
+        }
+
+        [Fact]
+        public void ExtractFTP_ReportsTheServersError()
+        {
+            xISOResult list = List(new Iso(), WriteXGD3());
+            Assert.IsType<TimeoutException>(ExtractFTP(list, FtpServer.FreePort(), "/"));
+
+            // A file stands where the image's media folder would go.
+            string remote = mFtp.NewFolder(out string local);
+            File.WriteAllBytes(Path.Combine(local, "media"), new byte[1]);
+            Assert.IsType<FluentFTP.Exceptions.FtpCommandException>(ExtractFTP(list, mFtp.Port, remote));
         }
     }
 }

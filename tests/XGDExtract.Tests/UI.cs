@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -84,6 +86,19 @@ namespace XGDExtract.Tests
             Assert.True(closed.Wait(120000), "the window did not finish its steps");
             if (error != null)
                 throw new Xunit.Sdk.XunitException(error.ToString());
+        }
+
+        /// <summary>
+        /// Closes the message box open now and adds its text to said; false when none is open.
+        /// </summary>
+        public static bool CloseMessage(List<string> said)
+        {
+            Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (message == null)
+                return false;
+            message.Close();
+            said.Add(Get<string>(message, "msgbox_text"));
+            return true;
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace xIso.Core
         /// </summary>
         public event ExtractXGDProgressFileHandler FileExtracted;
         /// <summary>
-        /// L'extraction est terminée
+        /// L'extraction est terminée ; les arguments sont ceux du worker, dont Error si elle a échoué
         /// </summary>
         public event EventHandler Finish;
 
@@ -96,10 +96,10 @@ namespace xIso.Core
                 FileExtracted(this, e);
         }
 
-        private void OnFinish()
+        private void OnFinish(EventArgs e)
         {
             if (Finish != null)
-                Finish(this, new EventArgs());
+                Finish(this, e);
         }
 
         private void OnFinishPrepareCopy()
@@ -133,22 +133,28 @@ namespace xIso.Core
 
             int i = 0;
             Reader = new BinaryReader(File.OpenRead(ISOPath));
-            CreateFTP();
-            foreach (xISOFile xFile in xFiles)
+            try
             {
-                if (HasParentSegment(xFile.Path) || xFile.Name.IndexOfAny(new[] { '/', '\\' }) >= 0 || xFile.Name == "..")
-                    continue;
-                if ((ExtractSystemUpdate) || (!xFile.Path.ToLower().Contains("./$systemupdate/")))
+                CreateFTP();
+                foreach (xISOFile xFile in xFiles)
                 {
-                    Extract(xFile, bigOffset);
-                    i++;
-                    Worker.ReportProgress(1, i);
+                    if (HasParentSegment(xFile.Path) || xFile.Name.IndexOfAny(new[] { '/', '\\' }) >= 0 || xFile.Name == "..")
+                        continue;
+                    if ((ExtractSystemUpdate) || (!xFile.Path.ToLower().Contains("./$systemupdate/")))
+                    {
+                        Extract(xFile, bigOffset);
+                        i++;
+                        Worker.ReportProgress(1, i);
+                    }
+                    if (Worker.CancellationPending)
+                        break;
                 }
-                if (Worker.CancellationPending)
-                    break;
             }
-            Client.Disconnect();
-            Reader.Close();
+            finally
+            {
+                Client.Disconnect();
+                Reader.Close();
+            }
         }
 
         private void CreateDirecotries()
@@ -215,12 +221,9 @@ namespace xIso.Core
                 }
             }
             Client = new FtpClient(FTPUser, FTPPassword, FTPServer,FTPPort);
-            try
-            {
-                Client.Connect();
-                Client.DataChannelType = FtpDataChannelType.Active;
-            }
-            catch { }
+            // A server that can't be reached or refuses the login ends the extraction with its error.
+            Client.Connect();
+            Client.DataChannelType = FtpDataChannelType.Active;
         }
 
         private void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -247,7 +250,7 @@ namespace xIso.Core
 
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            OnFinish();
+            OnFinish(e);
         }
         #endregion
 
@@ -287,15 +290,10 @@ namespace xIso.Core
 
         private void Extract(xISOFile xFile, int bigOffset)
         {
-            FtpDataStream WriterF = null;
-            try
-            {
-                Client.SetWorkingDirectory(xFile.Path.Replace("./", DirectoryOut));
-                WriterF = Client.OpenWrite(xFile.Name);
-            }
-            catch
-            {
-            }
+            // A folder that can't be entered or a file that can't be written ends the extraction
+            // with the server's error.
+            Client.SetWorkingDirectory(xFile.Path.Replace("./", DirectoryOut));
+            FtpDataStream WriterF = Client.OpenWrite(xFile.Name);
 
             eXGDArgs.FileName = xFile.Name;
             eXGDArgs.FileSize = xFile.Lenght;
@@ -324,6 +322,9 @@ namespace xIso.Core
                 {
                     bytesRead = Reader.Read(Data, 0, BUFFER_READ);
                 }
+                // The image ends before the file does.
+                if (bytesRead == 0)
+                    throw new EndOfStreamException();
 
                 WriterF.Write(Data, 0, bytesRead);
                 FileSizeCopied += bytesRead;
@@ -340,7 +341,7 @@ namespace xIso.Core
                 }
                 catch { }
 
-                Worker.ReportProgress(0, eXGDArgs);
+                Worker.ReportProgress(0, eXGDArgs.Copy());
 
                 // Break si BackgroundWorker supporte l'annulation
                 if (Worker.CancellationPending)

@@ -36,7 +36,7 @@ namespace xIso.Core
         public event ExtractXGDProgressHandler Progress;
 
         /// <summary>
-        /// L'extraction est terminée
+        /// L'extraction est terminée ; les arguments sont ceux du worker, dont Error si elle a échoué
         /// </summary>
         public event EventHandler Finish;
         
@@ -58,10 +58,10 @@ namespace xIso.Core
                 Progress(this, e);
         }
 
-        private void OnFinish()
+        private void OnFinish(EventArgs e)
         {
             if (Finish != null)
-                Finish(this, new EventArgs());
+                Finish(this, e);
         }
 
         private void OnFileExtracted(int e)
@@ -116,34 +116,41 @@ namespace xIso.Core
             Worker.ReportProgress(2);
             Reader = new BinaryReader(File.OpenRead(ISOPath));
             string PathCreate;
-            foreach (xISOFile xFile in xFiles)
+            try
             {
-                PathCreate = xFile.Path.Replace("./", DirectoryOut);
-                PathCreate = PathCreate.Replace("/", "\\");
-                if (ExtractSystemUpdate || (!xFile.Path.ToLower().Contains("./$systemupdate/")))
+                foreach (xISOFile xFile in xFiles)
                 {
-                    if (!IsInsideDirectoryOut(PathCreate) || !IsInsideDirectoryOut(PathCreate + xFile.Name))
-                        continue;
+                    PathCreate = xFile.Path.Replace("./", DirectoryOut);
+                    PathCreate = PathCreate.Replace("/", "\\");
+                    if (ExtractSystemUpdate || (!xFile.Path.ToLower().Contains("./$systemupdate/")))
+                    {
+                        if (!IsInsideDirectoryOut(PathCreate) || !IsInsideDirectoryOut(PathCreate + xFile.Name))
+                            continue;
 
-                    if (!Directory.Exists(PathCreate))
-                        Directory.CreateDirectory(PathCreate);
+                        if (!Directory.Exists(PathCreate))
+                            Directory.CreateDirectory(PathCreate);
 
-                    Writer = new BinaryWriter(new FileStream(PathCreate + xFile.Name, FileMode.Create, FileAccess.Write));
-                    Extract(xFile, bigOffset, Writer);
+                        Writer = new BinaryWriter(new FileStream(PathCreate + xFile.Name, FileMode.Create, FileAccess.Write));
+                        try
+                        {
+                            Extract(xFile, bigOffset, Writer);
+                        }
+                        finally
+                        {
+                            Writer.Close();
+                        }
 
-
-
-                    Writer.Close();
-
-
-                    i++;
-                    Worker.ReportProgress(1, i);
-                    if (Worker.CancellationPending)
-                        break;
+                        i++;
+                        Worker.ReportProgress(1, i);
+                        if (Worker.CancellationPending)
+                            break;
+                    }
                 }
             }
-            
-            Reader.Close();
+            finally
+            {
+                Reader.Close();
+            }
         }
 
         private bool IsInsideDirectoryOut(string target)
@@ -174,7 +181,7 @@ namespace xIso.Core
 
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            OnFinish();
+            OnFinish(e);
         }
         #endregion
 
@@ -238,6 +245,9 @@ namespace xIso.Core
                 {
                     bytesRead = Reader.Read(Data, 0, BUFFER_READ);
                 }
+                // The image ends before the file does.
+                if (bytesRead == 0)
+                    throw new EndOfStreamException();
 
                 Writer.Write(Data, 0, bytesRead);
                 FileSizeCopied += bytesRead;
@@ -260,7 +270,7 @@ namespace xIso.Core
                 {
 
                 }
-                Worker.ReportProgress(0, eXGDArgs);
+                Worker.ReportProgress(0, eXGDArgs.Copy());
 
                 // Break si BackgroundWorker supporte l'annulation 
                 if (Worker.CancellationPending)

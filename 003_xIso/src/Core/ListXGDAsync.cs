@@ -89,14 +89,19 @@ namespace xIso.Core
             LSFiles = new List<xISOFile>();
             LSDirs = new List<xISOFile>();
             Reader = new xIso.IO.BinaryReader(File.OpenRead(ISOPath), Endian.Little);
-            Parse(Reader, rootSector, 0, "./");
-            xResult = new xISOResult(LSFiles.ToArray(), LSDirs.ToArray(), "", "Inconnu");
+            try
+            {
+                Parse(Reader, rootSector, 0, "./");
+                xResult = new xISOResult(LSFiles.ToArray(), LSDirs.ToArray(), "", "Inconnu");
 
-            // Si l'utilisateur a stop, les résultats sont nulles
-            if (Worker.CancellationPending)
-                xResult = default(xISOResult);
-
-            Reader.Close();
+                // Si l'utilisateur a stop, les résultats sont nulles
+                if (Worker.CancellationPending)
+                    xResult = default(xISOResult);
+            }
+            finally
+            {
+                Reader.Close();
+            }
         }
 
         private void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -106,7 +111,8 @@ namespace xIso.Core
 
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            OnFinish(xResult);
+            // Si la lecture a échoué, les résultats sont nulles aussi
+            OnFinish(e.Error == null ? xResult : default(xISOResult));
         }
         #endregion
 
