@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using System.Linq;
@@ -149,6 +150,89 @@ namespace XGDExtract.Tests
                     return true;
                 });
             Assert.True(Directory.Exists(Path.Combine(mFtp.Root, name)));
+        }
+    
+        [Fact]
+        public void Explorer_SaysWhenTheServerCannotBeReachedAndListsNothing()
+        {
+            FTPExplorer explorer = null;
+            Exception thrown = null;
+            var said = new List<string>();
+            mFtp.Unreachable(() => UI.Run(() => new Form(),
+                host =>
+                {
+                    // Mono's BeginInvoke keeps what its call throws, so it is caught here.
+                    host.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        try
+                        {
+                            explorer = new FTPExplorer();
+                            explorer.Show();
+                        }
+                        catch (Exception ex)
+                        {
+                            thrown = ex;
+                        }
+                    }));
+                    return true;
+                },
+                // Once from the constructor, once when the window is shown.
+                host => UI.CloseMessage(said),
+                host => UI.CloseMessage(said),
+                host =>
+                {
+                    UI.Get<Button>(explorer, "buttonUp").PerformClick();
+                    Assert.Empty(UI.Get<ListView>(explorer, "listViewFTP").Items);
+                    explorer.Close();
+                    return true;
+                }));
+            Assert.Null(thrown);
+            Assert.Equal(2, said.Count);
+        }
+
+        [Fact]
+        public void Download_BringsTwoFoldersHome()
+        {
+            string remote = mFtp.NewFolder(out string server);
+            string folder = remote.Trim('/');
+            Directory.CreateDirectory(Path.Combine(server, "one"));
+            Directory.CreateDirectory(Path.Combine(server, "two"));
+            File.WriteAllBytes(Path.Combine(server, "one", "a.bin"), new byte[] { 1 });
+            File.WriteAllBytes(Path.Combine(server, "two", "b.bin"), new byte[] { 2, 2 });
+            string local = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(local);
+
+            UI.Run(() => new FTPExplorer(),
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    DoubleClick(explorer, folder);
+                    return true;
+                },
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    // Both folders selected, as the item menu hands them on.
+                    UI.Get<ContextMenuStrip>(explorer, "contextMenuStripItem").Tag = new[] { (ftpFiles)Item(explorer, "one").Tag, (ftpFiles)Item(explorer, "two").Tag };
+                    explorer.BeginInvoke((MethodInvoker)UI.Get<ToolStripMenuItem>(explorer, "downloadToolStripMenuItem").PerformClick);
+                    return true;
+                },
+                explorer =>
+                {
+                    // The folder dialog's window, answered as its OK button would be.
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+                    if (dialog == null)
+                        return false;
+                    CommonDialog browser = UI.Get<CommonDialog>(dialog, "owner");
+                    typeof(FolderBrowserDialog).GetField("selectedPath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(browser, local);
+                    dialog.DialogResult = DialogResult.OK;
+                    return true;
+                },
+                explorer => File.Exists(Path.Combine(local, "two", "b.bin")) && !Application.OpenForms.OfType<FTPDownload>().Any());
+            Assert.Equal(new byte[] { 1 }, File.ReadAllBytes(Path.Combine(local, "one", "a.bin")));
+            Assert.Equal(new byte[] { 2, 2 }, File.ReadAllBytes(Path.Combine(local, "two", "b.bin")));
         }
     }
 }

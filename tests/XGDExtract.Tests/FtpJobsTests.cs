@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -72,6 +73,36 @@ namespace XGDExtract.Tests
             Assert.Equal("small.txt 100 2/2", reports.Last());
         }
 
+        private static Exception Upload(localFiles[] files)
+        {
+            Exception error = null;
+            var finished = new ManualResetEventSlim();
+            AsyncUpload upload = new AsyncUpload();
+            upload.UploadFinish += (s, e) => { error = ((AsyncCompletedEventArgs)e).Error; finished.Set(); };
+            Wait.Start(() => upload.Start(files));
+            Wait.For(finished, "UploadFinish");
+            return error;
+        }
+
+        [Fact]
+        public void AsyncUpload_ReportsWhatStopsIt()
+        {
+            string remote = mFtp.NewFolder(out string server);
+            string local = NewLocalFolder();
+            WriteFile(local, "a.bin", 10);
+            WriteFile(local, "b.bin", 10);
+            localFiles[] files = { LocalFile(local, "a.bin", remote), LocalFile(local, "b.bin", remote) };
+
+            Exception error = null;
+            mFtp.Unreachable(() => error = Upload(files));
+            Assert.IsType<TimeoutException>(error);
+
+            // A folder stands where the first file would go: the upload stops there.
+            Directory.CreateDirectory(Path.Combine(server, "a.bin"));
+            Assert.IsType<FluentFTP.Exceptions.FtpCommandException>(Upload(files));
+            Assert.False(File.Exists(Path.Combine(server, "b.bin")));
+        }
+
         [Fact]
         public void AsyncDownload_BringsTheFilesIntoLocalFolders()
         {
@@ -97,6 +128,40 @@ namespace XGDExtract.Tests
             Wait.For(finished, "DownloadFinish");
             Wait.For(last, "DownloadProgress at 100 %");
             Assert.Equal(data, File.ReadAllBytes(Path.Combine(local, "dir", "game.xex")));
+        }
+
+        private static Exception Download(localFiles[] files)
+        {
+            Exception error = null;
+            var finished = new ManualResetEventSlim();
+            AsyncDownload download = new AsyncDownload();
+            download.DownloadFinish += (s, e) => { error = ((AsyncCompletedEventArgs)e).Error; finished.Set(); };
+            Wait.Start(() => download.Start(files));
+            Wait.For(finished, "DownloadFinish");
+            return error;
+        }
+
+        [Fact]
+        public void AsyncDownload_ReportsWhatStopsIt()
+        {
+            string remote = mFtp.NewFolder(out string server);
+            WriteFile(server, "a.bin", 10);
+            WriteFile(server, "b.bin", 10);
+            string local = NewLocalFolder() + Path.DirectorySeparatorChar;
+            localFiles[] files =
+            {
+                new localFiles { Name = "a.bin", FullPath = local, PathParent = remote, Size = 10 },
+                new localFiles { Name = "b.bin", FullPath = local, PathParent = remote, Size = 10 },
+            };
+
+            Exception error = null;
+            mFtp.Unreachable(() => error = Download(files));
+            Assert.IsType<TimeoutException>(error);
+
+            // A folder stands where the first file would go: the download stops there.
+            Directory.CreateDirectory(local + "a.bin");
+            Assert.IsType<UnauthorizedAccessException>(Download(files));
+            Assert.False(File.Exists(local + "b.bin"));
         }
 
         [Fact]
@@ -128,6 +193,35 @@ namespace XGDExtract.Tests
             Assert.Equal(remote + "game/a/b/", removed[2]);
             Assert.Equal(new[] { remote + "game/a/", remote + "game/c/" }, removed.Skip(3).Take(2).OrderBy(n => n));
             Assert.Equal("top.txt", removed.Last());
+        }
+    
+        [Fact]
+        public void AsyncDelete_StopsAtAFileThatIsGoneAndGoesBackToItsFolder()
+        {
+            string remote = mFtp.NewFolder(out string server);
+            WriteFile(Path.Combine(server, "game"), "a.bin", 10);
+            WriteFile(server, "kept.txt", 10);
+            Exception error = null;
+            var finished = new ManualResetEventSlim();
+            LibFTP.FtpClient client = new LibFTP.FtpClient(Options.FTPUser, Options.FTPPassword, Options.FTPServer, Options.FTPPort);
+            client.Connect();
+            client.SetWorkingDirectory(remote);
+            AsyncDelete delete = new AsyncDelete(client, new[]
+            {
+                // Removing the folder leaves the working directory in it.
+                new ftpFiles { Name = "game", FullPath = remote + "game/", isDir = true },
+                new ftpFiles { Name = "gone.txt", FullPath = remote + "gone.txt" },
+                new ftpFiles { Name = "kept.txt", FullPath = remote + "kept.txt" },
+            });
+            delete.Finish += (s, e) => { error = ((AsyncCompletedEventArgs)e).Error; finished.Set(); };
+
+            Wait.Start(delete.Run);
+
+            Wait.For(finished, "Finish");
+            Assert.IsType<FluentFTP.Exceptions.FtpCommandException>(error);
+            Assert.False(Directory.Exists(Path.Combine(server, "game")));
+            Assert.True(File.Exists(Path.Combine(server, "kept.txt")));
+            Assert.Equal(remote.TrimEnd('/'), client.CurrentDirectory.FullName);
         }
     }
 }

@@ -14,6 +14,9 @@ namespace XGD.Extract.FTP
     {
         public event FTPDeleteEventHandler ProgressDeleteFile;
         public event FTPDeleteEventHandler ProgressDeleteDirectory;
+        /// <summary>
+        /// The arguments are the worker's: Error is set when a deletion failed.
+        /// </summary>
         public event EventHandler Finish;
 
         private void OnProgressDeleteFile(string e)
@@ -26,10 +29,10 @@ namespace XGD.Extract.FTP
             if (ProgressDeleteDirectory != null)
                 ProgressDeleteDirectory(this, e);
         }
-        private void OnFinish()
+        private void OnFinish(EventArgs e)
         {
             if (Finish != null)
-                Finish(this, new EventArgs());
+                Finish(this, e);
         }
 
 
@@ -60,7 +63,7 @@ namespace XGD.Extract.FTP
 
         void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            OnFinish();
+            OnFinish(e);
         }
         void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
@@ -82,11 +85,12 @@ namespace XGD.Extract.FTP
             // errors are swallowed, so they only show as exceptions inside the try below.
             ConnectFTP();
 
+            string s = null;
             try
             {
                 // Saved and restored at the end, because DeleteFiles changes the working
                 // directory.
-                string s = Client.CurrentDirectory.FullName;
+                s = Client.CurrentDirectory.FullName;
                 foreach (ftpFiles _ftpFile in _ftpFiles)
                 {
                     if (_ftpFile.isDir == false)
@@ -107,7 +111,14 @@ namespace XGD.Extract.FTP
                 }
                 Client.SetWorkingDirectory(s);
             }
-            catch { }
+            catch
+            {
+                // The first failure ends the deletion and reaches Finish, once the working
+                // directory is put back.
+                if (s != null)
+                    Client.SetWorkingDirectory(s);
+                throw;
+            }
         }
 
         #region Delete

@@ -13,16 +13,19 @@ namespace XGD.Extract.FTP
     class AsyncDownload
     {
         public event FTPEventHandler DownloadProgress;
+        /// <summary>
+        /// The arguments are the worker's: Error is set when the download failed.
+        /// </summary>
         public event EventHandler DownloadFinish;
         private void OnDownloadProgress(FTPArgs e)
         {
             if (DownloadProgress != null)
                 DownloadProgress(this, e);
         }
-        private void OnDownloadFinish()
+        private void OnDownloadFinish(EventArgs e)
         {
             if (DownloadFinish != null)
-                DownloadFinish(this, new EventArgs());
+                DownloadFinish(this, e);
         }
 
         private localFiles[] _localFiles;
@@ -47,11 +50,17 @@ namespace XGD.Extract.FTP
         }
         void Worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Client starts null, so the first run always connects. Disconnecting at the end makes
-            // every later run connect again.
-            ConnectFTP();
-            DownloadFile();
-            Client.Disconnect();
+            // Client starts null, so the first run always connects. Disconnecting at the end, also
+            // after an error, makes every later run connect again.
+            try
+            {
+                ConnectFTP();
+                DownloadFile();
+            }
+            finally
+            {
+                Client.Disconnect();
+            }
         }
         void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
@@ -59,7 +68,7 @@ namespace XGD.Extract.FTP
         }
         void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            OnDownloadFinish();
+            OnDownloadFinish(e);
         }
         public void Cancel()
         {
@@ -88,21 +97,17 @@ namespace XGD.Extract.FTP
 
             // Create new Connection
             Client = new FtpClient(Core.Options.FTPUser, Core.Options.FTPPassword, Core.Options.FTPServer, Core.Options.FTPPort);
-            try
-            {
-                Client.Connect();
-                Client.ReceiveBufferSize = 131072; // 128kb
-                Client.SendBufferSize = 131072;
-                Client.DefaultFileSystemBufferSize = 131072;
-                Client.DataChannelType = FtpDataChannelType.Auto;
-            }
-            catch { }
+            // A server that can't be reached or refuses the login ends the download with its error.
+            Client.Connect();
+            Client.ReceiveBufferSize = 131072; // 128kb
+            Client.SendBufferSize = 131072;
+            Client.DefaultFileSystemBufferSize = 131072;
+            Client.DataChannelType = FtpDataChannelType.Auto;
         }
         void DownloadFile()
         {
-            // One FTPArgs instance is reused for every report, so handlers see whatever values it
-            // holds when they run.
-            FTPArgs args = new FTPArgs();
+            // Each report gets an FTPArgs of its own, so a handler reads the values of its block.
+            FTPArgs args;
             int i = 0;
             int l = _localFiles.Length;
             foreach (localFiles _localFile in _localFiles)
@@ -122,15 +127,17 @@ namespace XGD.Extract.FTP
 
                 // Incremented before the copy, so FileNumber counts from 1.
                 i++;
+                FileStream _localStream = null;
                 try
                 {
                     // download
-                    FileStream _localStream = new FileStream(_localFile.FullPath + _localFile.Name, FileMode.Create, FileAccess.Write);
+                    _localStream = new FileStream(_localFile.FullPath + _localFile.Name, FileMode.Create, FileAccess.Write);
                     while ((len = _ftpStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
                         _localStream.Write(buffer, 0, len);
                         total += len;
                         // data
+                        args = new FTPArgs();
                         args.FileNumber = i;
                         args.FileTotal = l;
                         args.Name = _localFile.Name;
@@ -154,7 +161,15 @@ namespace XGD.Extract.FTP
                     _localStream.Close();
                     _ftpStream.Close();
                 }
-                catch { }
+                catch
+                {
+                    // Both streams are released; the error then ends the download and reaches
+                    // DownloadFinish.
+                    if (_localStream != null)
+                        _localStream.Close();
+                    _ftpStream.Close();
+                    throw;
+                }
             }
         }
     }

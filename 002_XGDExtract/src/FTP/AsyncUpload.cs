@@ -15,16 +15,19 @@ namespace XGD.Extract.FTP
     class AsyncUpload
     {
         public event FTPEventHandler UploadProgress;
+        /// <summary>
+        /// The arguments are the worker's: Error is set when the upload failed.
+        /// </summary>
         public event EventHandler UploadFinish;
         private void OnUploadProgress(FTPArgs e)
         {
             if (UploadProgress != null)
                 UploadProgress(this, e);
         }
-        private void OnUploadFinish()
+        private void OnUploadFinish(EventArgs e)
         {
             if (UploadFinish != null)
-                UploadFinish(this, new EventArgs());
+                UploadFinish(this, e);
         }
 
         private localFiles[] _localFiles;
@@ -49,12 +52,19 @@ namespace XGD.Extract.FTP
         }
         void Worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            ConnectFTP();
-            // Folders must exist before uploading, since UploadFiles changes into each file's
-            // PathRemote.
-            CreateStructDirectories();
-            UploadFiles();
-            Client.Disconnect();
+            // Disconnected at the end, also after an error.
+            try
+            {
+                ConnectFTP();
+                // Folders must exist before uploading, since UploadFiles changes into each file's
+                // PathRemote.
+                CreateStructDirectories();
+                UploadFiles();
+            }
+            finally
+            {
+                Client.Disconnect();
+            }
         }
         void Worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
@@ -62,7 +72,7 @@ namespace XGD.Extract.FTP
         }
         void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            OnUploadFinish();
+            OnUploadFinish(e);
         }
         public void Start(localFiles[] localFiles)
         {
@@ -90,15 +100,12 @@ namespace XGD.Extract.FTP
 
             // Create new Connection
             Client = new FtpClient(Core.Options.FTPUser, Core.Options.FTPPassword, Core.Options.FTPServer, Core.Options.FTPPort);
-            try
-            {
-                Client.Connect();
-                Client.ReceiveBufferSize = 131072; // 128kb
-                Client.SendBufferSize = 131072;                
-                Client.DefaultFileSystemBufferSize = 131072;
-                Client.DataChannelType = FtpDataChannelType.Auto;
-            }
-            catch { }
+            // A server that can't be reached or refuses the login ends the upload with its error.
+            Client.Connect();
+            Client.ReceiveBufferSize = 131072; // 128kb
+            Client.SendBufferSize = 131072;                
+            Client.DefaultFileSystemBufferSize = 131072;
+            Client.DataChannelType = FtpDataChannelType.Auto;
         }
         /// <summary>
         /// Collects every prefix of each PathRemote, parents before children. "/a/b/" splits into
@@ -137,9 +144,8 @@ namespace XGD.Extract.FTP
         }
         void UploadFiles()
         {
-            // One FTPArgs instance is reused for every report, so handlers see whatever values it
-            // holds when they run.
-            FTPArgs args = new FTPArgs();
+            // Each report gets an FTPArgs of its own, so a handler reads the values of its block.
+            FTPArgs args;
             int i = 0;
             int l = _localFiles.Length;
             foreach (localFiles _localFile in _localFiles)
@@ -148,7 +154,7 @@ namespace XGD.Extract.FTP
                 // Unlike the download path, a backslash is inserted between FullPath and Name
                 // here.
                 FileStream _localStream = File.OpenRead(_localFile.FullPath + '\\' + _localFile.Name);
-                FtpDataStream _ftpStream = Client.OpenWrite(_localFile.Name);
+                FtpDataStream _ftpStream = null;
 
                 // vars
                 byte[] buffer = new byte[128 * 1024];
@@ -158,11 +164,13 @@ namespace XGD.Extract.FTP
                 i++;
                 try
                 {
+                    _ftpStream = Client.OpenWrite(_localFile.Name);
                     while ((len = _localStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
                         _ftpStream.Write(buffer, 0, len);
                         total += len;
                         // data
+                        args = new FTPArgs();
                         args.FileNumber = i;
                         args.FileTotal = l;
                         args.Name = _localFile.Name;
@@ -184,7 +192,15 @@ namespace XGD.Extract.FTP
                     _ftpStream.Close();
                     _localStream.Close();
                 }
-                catch { }
+                catch
+                {
+                    // Both streams are released; the error then ends the upload and reaches
+                    // UploadFinish.
+                    if (_ftpStream != null)
+                        _ftpStream.Close();
+                    _localStream.Close();
+                    throw;
+                }
             }
         }
     }

@@ -1,10 +1,12 @@
 using System;
+using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace XGD.Extract.FTP
 {
     /// <summary>
     /// Efface les fichiers et dossiers choisis sur le serveur FTP, affiche chaque nom effacé et se
-    /// ferme à la fin.
+    /// ferme à la fin, après avoir montré l'erreur qui l'a arrêté s'il y en a une.
     /// </summary>
     public class FTPDelete : FTPWaiting
     {
@@ -32,6 +34,9 @@ namespace XGD.Extract.FTP
 
         private void mDelete_Finish(object sender, EventArgs e)
         {
+            Exception error = ((AsyncCompletedEventArgs)e).Error;
+            if (error != null)
+                MessageBox.Show(error.Message, "error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             CloseMe();
         }
     }

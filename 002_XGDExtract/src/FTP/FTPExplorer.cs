@@ -41,8 +41,8 @@ namespace XGD.Extract.FTP
         private void Connect()
         {
             // Reading CurrentDirectory probes the connection. A null client or a throwing probe
-            // falls through to a fresh connection. A failed connect is only shown in a message
-            // box, and callers carry on.
+            // falls through to a fresh connection. A failed connect is shown in a message box;
+            // ChangeDirectory then lists nothing.
             try
             {
                 // acces test si connecté
@@ -75,8 +75,14 @@ namespace XGD.Extract.FTP
         {
             textBoxPath.Text = headerPath + fullPath;
             Connect();
+            // Connect has already told why the server can't be reached; nothing is listed then.
+            if (!Client.Connected)
+                return;
             Client.SetWorkingDirectory(fullPath);
-            // RunWorkerAsync throws if the worker is still busy.
+            // The last listing's worker stays busy until its completion has been pumped, and
+            // RunWorkerAsync throws until then.
+            while (backgroundWorkerChnageDir.IsBusy)
+                Application.DoEvents();
             backgroundWorkerChnageDir.RunWorkerAsync(fullPath);
             mWaiting = new FTPWaiting();
             mWaiting.ShowDialog();
@@ -492,7 +498,8 @@ namespace XGD.Extract.FTP
 
         private void buttonUp_Click(object sender, EventArgs e)
         {
-            if (currentDir == "/")
+            // Nothing is listed yet when the server could not be reached.
+            if (currentDir == null || currentDir == "/")
             {
                 return;
             }

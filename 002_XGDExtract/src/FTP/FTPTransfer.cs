@@ -1,11 +1,13 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace XGD.Extract.FTP
 {
     /// <summary>
     /// Fenêtre commune au téléchargement et à l'importation : lance le transfert à l'affichage,
-    /// montre la progression de chaque fichier, l'annule sur demande et se ferme à la fin.
+    /// montre la progression de chaque fichier, l'annule sur demande et se ferme à la fin, après
+    /// avoir montré l'erreur qui l'a arrêté s'il y en a une.
     /// </summary>
     public partial class FTPTransfer : Form
     {
@@ -37,6 +39,9 @@ namespace XGD.Extract.FTP
 
         protected void Transfer_Finish(object sender, EventArgs e)
         {
+            Exception error = ((AsyncCompletedEventArgs)e).Error;
+            if (error != null)
+                MessageBox.Show(error.Message, "error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             Close();
         }
     }
