@@ -138,23 +138,22 @@ namespace xIso.Core
             ushort Left = Reader.ReadInt16Long(Convert.ToInt64(TotalOffset) + Offset + LEFT_OFFSET);
             ushort Right = Reader.ReadInt16Long(Convert.ToInt64(TotalOffset) + Offset + RIGHT_OFFSET);
             if (Left != 0)
-                Parse(Reader, Sector, Left * 4, Path);
+                Parse(Reader, Sector, Left * DWORD_SIZE, Path);
             byte Attribute = Reader.ReadByte(Convert.ToInt64(TotalOffset) + Offset + ATTRIBUTE_OFFSET);
             byte FileNameSize = Reader.ReadByte(Convert.ToInt64(TotalOffset) + Offset + FILENAME_SIZE_OFFSET);
             byte[] Name = Reader.ReadBytes(FileNameSize, Convert.ToInt64(TotalOffset) + Offset + FILENAME_OFFSET);
-            var str = System.Text.Encoding.UTF8.GetString(Name);
-            if ((Attribute == 255) && (FileNameSize == 255))
+            string FileName = Encoding.UTF8.GetString(Name);
+            if ((Attribute == PAD_BYTE) && (FileNameSize == PAD_BYTE))
                 return;
-            int Sector2 = Reader.ReadInt32(Convert.ToInt64(TotalOffset) + Offset + TOC_SECTOR_OFFSET);
+            int EntrySector = Reader.ReadInt32(Convert.ToInt64(TotalOffset) + Offset + TOC_SECTOR_OFFSET);
             long Lenght = Reader.ReadInt32LELong(Convert.ToInt64(TotalOffset) + Offset + FILESIZE_OFFSET);
-            xISOFile File = new xISOFile(str, Sector2, SectorSize, Lenght, Attribute, Path);
+            xISOFile File = new xISOFile(FileName, EntrySector, SectorSize, Lenght, Attribute, Path);
 
             if ((Attribute == ATTRIBUTE_DIR_A) || (Attribute == ATTRIBUTE_DIR_B))
             {
-                string PathD = str + "/";
                 LSDirs.Add(File);
                 // Recursive call if part on the list directories
-                Parse(Reader, Convert.ToInt64(Sector2), 0, Path + PathD);
+                Parse(Reader, EntrySector, 0, Path + FileName + "/");
             }
             else
             {
@@ -162,7 +161,7 @@ namespace xIso.Core
             }
 
             if (Right != 0)
-                Parse(Reader, Convert.ToInt64(Sector), Right * 4, Path);
+                Parse(Reader, Sector, Right * DWORD_SIZE, Path);
         }
 
 

@@ -28,10 +28,7 @@ namespace xIso.Core
             }
 
             double rounded = Math.Round(dblSByte, Extra);
-            String result = null;
-            result = String.Format("{0:0.00}", rounded);
-
-            return result + Suffix[i];
+            return String.Format("{0:0.00}", rounded) + Suffix[i];
         }
     }
 }

@@ -135,8 +135,7 @@ namespace xIso.IO
         {
             byte[] iBytes = ReadBytes(2, Position);
             Array.Reverse(iBytes);
-            int x = Convert.ToInt32(BytesToHex(iBytes), 16);
-            return Convert.ToUInt16(x);
+            return Convert.ToUInt16(Convert.ToInt32(BytesToHex(iBytes), 16));
         }
 
 

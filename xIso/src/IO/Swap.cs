@@ -22,24 +22,24 @@ namespace xIso.IO
 
         public static Int32 Int32(Int32 v)
         {
-            return (Int32)(((Swap.Int16((Int16)v) & 0xFFFF) << 0x10) | (Swap.Int16((Int16)(v >> 0x10)) & 0xFFFF));
+            return ((Swap.Int16((Int16)v) & 0xFFFF) << 0x10) | (Swap.Int16((Int16)(v >> 0x10)) & 0xFFFF);
         }
 
         public static UInt32 UInt32(UInt32 v)
         {
-            return (UInt32)((((Swap.UInt16((UInt16)v) & 0xFFFFU) << 0x10) | (Swap.UInt16((UInt16)(v >> 0x10)) & 0xFFFFU)));
+            return ((Swap.UInt16((UInt16)v) & 0xFFFFU) << 0x10) | (Swap.UInt16((UInt16)(v >> 0x10)) & 0xFFFFU);
         }
 
         public static Int64 Int64(Int64 v)
         {
             // The 0xFFFFFFFF masks stop a negative swapped half from filling the upper 32 bits
             // with sign bits.
-            return (Int64)((((Swap.Int32((Int32)v) & 0xFFFFFFFFL) << 0x20) | (((Int64)Swap.Int32((Int32)(v >> 0x20))) & 0xFFFFFFFFL)));
+            return ((Swap.Int32((Int32)v) & 0xFFFFFFFFL) << 0x20) | (Swap.Int32((Int32)(v >> 0x20)) & 0xFFFFFFFFL);
         }
 
         public static UInt64 UInt64(UInt64 v)
         {
-            return (UInt64)((((Swap.UInt32((UInt32)v) & 0xFFFFFFFFUL) << 0x20) | (((UInt64)Swap.UInt32((UInt32)(v >> 0x20))) & 0xFFFFFFFFUL)));
+            return ((Swap.UInt32((UInt32)v) & 0xFFFFFFFFUL) << 0x20) | (Swap.UInt32((UInt32)(v >> 0x20)) & 0xFFFFFFFFUL);
         }
     }
 }
