@@ -6,9 +6,7 @@ namespace XGD.Extract
 {
     public partial class FormExtractFTP
     {
-        #region Nested Types
-
-        #region Internal Types
+        #region Window Style
 
         protected override CreateParams CreateParams
         {
@@ -20,7 +18,7 @@ namespace XGD.Extract
             }
         }
 
-        #endregion Internal Types
+        #endregion Window Style
 
         #region Fields
 
@@ -64,6 +62,8 @@ namespace XGD.Extract
         }
 
         #endregion Methods
+
+        #region Windows Form Designer generated code
 
         private void InitializeComponent()
         {
@@ -228,6 +228,6 @@ namespace XGD.Extract
             this.ResumeLayout(false);
         }
 
-        #endregion Nested Types
+        #endregion
     }
 }

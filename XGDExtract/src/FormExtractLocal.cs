@@ -10,9 +10,7 @@ namespace XGD.Extract
 {
     public partial class FormExtractLocal : Form
     {
-        #region Nested Types
-
-        #region Internal Types
+        #region Constants
 
         /// <summary>
         /// Win32 class style CS_NOCLOSE, ORed into ClassStyle in CreateParams. It disables the
@@ -20,9 +18,7 @@ namespace XGD.Extract
         /// </summary>
         private const int CP_NOCLOSE_BUTTON = 512;
 
-        #endregion Internal Types
-
-        #endregion Nested Types
+        #endregion Constants
 
         #region Fields
 
@@ -54,7 +50,7 @@ namespace XGD.Extract
 
         #endregion Fields
 
-        #region Constructors
+        #region Event Handlers
 
         private void _Drive_Speed(object sender, string FileSpeed)
         {
@@ -87,7 +83,7 @@ namespace XGD.Extract
         /// A repeated finish event shows no second message box, but each call still closes the
         /// form.
         /// </summary>
-        private void _Drive_FinishExtractLocal(object sender, EventArgs e)
+        private void _Drive_FinishExtract(object sender, EventArgs e)
         {
             if (this.count == 0)
             {
@@ -107,10 +103,6 @@ namespace XGD.Extract
             this.labelFileExtracted.Text = FileNumber.ToString() + "/" + TotalFiles.ToString();
         }
 
-        #endregion Methods
-
-        #region Internal Methods
-
         private void _Iso_FinishPrepareCopy(object sender, EventArgs e)
         {
             this.TotalFiles = this._Iso.TotalFiles;
@@ -120,7 +112,7 @@ namespace XGD.Extract
             this.groupBoxTotal.Text = "Progression générale...";
         }
 
-        private void _Iso_FinishExtractLocal(object sender, EventArgs e)
+        private void _Iso_FinishExtract(object sender, EventArgs e)
         {
             if (this.count == 0)
             {
@@ -139,7 +131,7 @@ namespace XGD.Extract
         /// Assigns control properties directly, so the source must raise this event on the form's
         /// UI thread.
         /// </summary>
-        private void _Iso_ProgressExtractLocal(object sender, xIso.ExtractXGDProgressArgs e)
+        private void _Iso_ProgressExtract(object sender, xIso.ExtractXGDProgressArgs e)
         {
             this.labelFile.Text = "Fichier : " + e.FileName;
             this.labelSingleSize.Text = Tools.FormatSizeBinary(e.FileSizeCopied, 2) + " / " + Tools.FormatSizeBinary(e.FileSize, 2);
@@ -147,9 +139,9 @@ namespace XGD.Extract
             this.progressBarExTotal.Value = e.TotalPercent;
             this.labelTotalSize.Text = Tools.FormatSizeBinary(e.TotalSizeCopied, 2) + " / " + Tools.FormatSizeBinary(e.TotalSize, 2);
         }
-        #endregion Internal Methods
+        #endregion Event Handlers
 
-        #region Public Methods
+        #region Constructors
 
         /// <summary>
         /// Initializes a new instance of the FormExtractLocal class.
@@ -204,7 +196,7 @@ namespace XGD.Extract
         }
 
 
-        private void _Drive_ProgressExtractLocal(object sender, xDrive.ExtractXGDProgressArgs e)
+        private void _Drive_ProgressExtract(object sender, xDrive.ExtractXGDProgressArgs e)
         {
             this.labelFile.Text = $"Fichier : {e.FileName}";
             this.labelSingleSize.Text = Tools.FormatSizeBinary(e.FileSizeCopied, 2) + " / " + Tools.FormatSizeBinary(e.FileSize, 2);
@@ -214,31 +206,31 @@ namespace XGD.Extract
         }
 
         /// <summary>
-        /// The initialize_ drive.
+        /// Subscribes to the drive's extraction events.
         /// </summary>
         private void InitializeDrive()
         {
-            this._Drive.ProgressExtractLocal += this._Drive_ProgressExtractLocal;
-            this._Drive.FinishExtractLocal += this._Drive_FinishExtractLocal;
+            this._Drive.ProgressExtract += this._Drive_ProgressExtract;
+            this._Drive.FinishExtract += this._Drive_FinishExtract;
             this._Drive.FinishPrepareCopy += this._Drive_FinishPrepareCopy;
             this._Drive.FileExtracted += this._Drive_FileExtracted;
             this._Drive.Speed += this._Drive_Speed;
         }
 
         /// <summary>
-        /// The initialize_ iso.
+        /// Subscribes to the image's extraction events.
         /// </summary>
         private void InitializeISO()
         {
-            this._Iso.ProgressExtract += this._Iso_ProgressExtractLocal;
-            this._Iso.FinishExtract += this._Iso_FinishExtractLocal;
+            this._Iso.ProgressExtract += this._Iso_ProgressExtract;
+            this._Iso.FinishExtract += this._Iso_FinishExtract;
             this._Iso.FinishPrepareCopy += this._Iso_FinishPrepareCopy;
             this._Iso.FileExtracted += this._Iso_FileExtracted;
         }
 
-        #endregion Methods
+        #endregion Constructors
 
-        #region Nested Types
+        #region Form Events
 
         /// <summary>
         /// Extraction begins once the form is on screen, so the controls exist for the first event.
@@ -277,6 +269,6 @@ namespace XGD.Extract
             }
         }
 
-        #endregion Nested Types
+        #endregion Form Events
     }
 }

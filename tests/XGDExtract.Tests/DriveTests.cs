@@ -56,13 +56,13 @@ namespace XGDExtract.Tests
             string output = IsoTests.NewOutputFolder();
             var finished = new ManualResetEventSlim();
             var progress = new ManualResetEventSlim();
-            drive.ProgressExtractLocal += (s, e) => { if (e.TotalPercent == 100) progress.Set(); };
-            drive.FinishExtractLocal += (s, e) => finished.Set();
+            drive.ProgressExtract += (s, e) => { if (e.TotalPercent == 100) progress.Set(); };
+            drive.FinishExtract += (s, e) => finished.Set();
 
             Wait.Start(() => drive.Extract(list.listFiles, output));
 
-            Wait.For(finished, "FinishExtractLocal");
-            Wait.For(progress, "ProgressExtractLocal at 100 %");
+            Wait.For(finished, "FinishExtract");
+            Wait.For(progress, "ProgressExtract at 100 %");
             Assert.Equal(5, drive.TotalFiles);
             IsoTests.AssertTree(output);
         }
@@ -74,11 +74,11 @@ namespace XGDExtract.Tests
             xDriveResult list = Open(drive);
             string remote = mFtp.NewFolder(out string local);
             var finished = new ManualResetEventSlim();
-            drive.FinishExtractLocal += (s, e) => finished.Set();
+            drive.FinishExtract += (s, e) => finished.Set();
 
             Wait.Start(() => drive.ExtractFTP(FtpServer.Server, mFtp.Port, FtpServer.User, FtpServer.Password, list.listFiles, remote, false));
 
-            Wait.For(finished, "FinishExtractLocal");
+            Wait.For(finished, "FinishExtract");
             IsoTests.AssertTree(local, "$SystemUpdate/");
         }
     }

@@ -23,8 +23,8 @@ namespace xDrive
         #region "   Events "
         public event ListXGDProgressEventHandler ProgressList;
         public event ListXGDFinishEventHandler FinishList;
-        public event ExtractXGDProgressHandler ProgressExtractLocal;
-        public event EventHandler FinishExtractLocal;
+        public event ExtractXGDProgressHandler ProgressExtract;
+        public event EventHandler FinishExtract;
         public event EventHandler FinishPrepareCopy;
         public event ExtractXGDProgressFileHandler FileExtracted;
         public event ExtractXGDProgressSpeedWrite Speed;
@@ -117,9 +117,9 @@ namespace xDrive
 
         private void mIso_ProgressExtract(object sender, xIso.ExtractXGDProgressArgs e)
         {
-            if (ProgressExtractLocal != null)
+            if (ProgressExtract != null)
             {
-                ProgressExtractLocal(this, new ExtractXGDProgressArgs
+                ProgressExtract(this, new ExtractXGDProgressArgs
                 {
                     FileName = e.FileName,
                     FileSize = e.FileSize,
@@ -135,8 +135,8 @@ namespace xDrive
 
         private void mIso_FinishExtract(object sender, EventArgs e)
         {
-            if (FinishExtractLocal != null)
-                FinishExtractLocal(this, e);
+            if (FinishExtract != null)
+                FinishExtract(this, e);
         }
 
         private void mIso_FinishPrepareCopy(object sender, EventArgs e)
