@@ -85,12 +85,12 @@ namespace XGD.Extract.FTP
             // errors are swallowed, so they only show as exceptions inside the try below.
             ConnectFTP();
 
-            string s = null;
+            string workingDir = null;
             try
             {
                 // Saved and restored at the end, because DeleteFiles changes the working
                 // directory.
-                s = Client.CurrentDirectory.FullName;
+                workingDir = Client.CurrentDirectory.FullName;
                 foreach (ftpFiles _ftpFile in _ftpFiles)
                 {
                     if (_ftpFile.isDir == false)
@@ -109,14 +109,14 @@ namespace XGD.Extract.FTP
                     DeleteDirectories();
                     Client.RemoveDirectory(_ftpFile.FullPath);
                 }
-                Client.SetWorkingDirectory(s);
+                Client.SetWorkingDirectory(workingDir);
             }
             catch
             {
                 // The first failure ends the deletion and reaches Finish, once the working
                 // directory is put back.
-                if (s != null)
-                    Client.SetWorkingDirectory(s);
+                if (workingDir != null)
+                    Client.SetWorkingDirectory(workingDir);
                 throw;
             }
         }

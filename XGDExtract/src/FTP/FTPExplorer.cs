@@ -220,7 +220,7 @@ namespace XGD.Extract.FTP
         private void DeleteDirectory(string fullPath)
         {
             string oldDir = currentDir;
-            List<string> LFiles = new List<string>();
+            List<string> LDirs = new List<string>();
             LFilesPath = new List<ftpFiles>();
             LDirsPath = new List<ftpFiles>();
             // GetFiles fills the shared fields, so they are reset first.
@@ -231,15 +231,15 @@ namespace XGD.Extract.FTP
             }
             foreach (ftpFiles item in LDirsPath)
             {
-                LFiles.Add(item.FullPath);
+                LDirs.Add(item.FullPath);
             }
             // CompareByPath orders by depth, and reversing puts the deepest first. "/a/b/c/"
             // splits into 5 parts and "/a/b/" into 4, so c is removed before b.
-            LFiles.Sort(CompareByPath);
-            string[] arrfiles = LFiles.ToArray();
-            Array.Reverse(arrfiles);
+            LDirs.Sort(CompareByPath);
+            string[] arrDirs = LDirs.ToArray();
+            Array.Reverse(arrDirs);
 
-            foreach (string item in arrfiles)
+            foreach (string item in arrDirs)
             {
                 Client.RemoveDirectory(item);
             }
@@ -555,15 +555,13 @@ namespace XGD.Extract.FTP
                     {
                         if (item.isDir)
                         {
-                            // Get Dir Name
-                            string lastcurrentDir = currentDir;
+                            string oldDir = currentDir;
                             LFilesPath = new List<ftpFiles>();
                             LDirsPath = new List<ftpFiles>();
                             GetFiles(item.FullPath);
-                            // The local lastcurrentDir shadows the property, which is untouched
-                            // here. This call restores the working directory that GetFiles moved
-                            // and refreshes the list.
-                            ChangeDirectory(lastcurrentDir);
+                            // This call restores the working directory that GetFiles moved and
+                            // refreshes the list.
+                            ChangeDirectory(oldDir);
                             lstFile.AddRange(LFilesPath.ToArray());
                             LFilesPath.Clear();
                             LDirsPath.Clear();
@@ -574,7 +572,7 @@ namespace XGD.Extract.FTP
                         }
 
                     }
-                    var email = "";
+                    var LocalPath = "";
                     List<localFiles> LLocalFiles = new List<localFiles>();
                     localFiles lF;
                     foreach (ftpFiles item in lstFile)
@@ -583,14 +581,13 @@ namespace XGD.Extract.FTP
                         // Selected items come from the current listing, so their path starts with
                         // currentDir. With currentDir "/games/", item "/games/halo/a.xex" and
                         // destination "C:\dl\", this gives "C:\dl\halo/a.xex".
-                        email = item.FullPath.Substring(currentDir.Length); 
-                        email = DestinationPath + email;
+                        LocalPath = item.FullPath.Substring(currentDir.Length); 
+                        LocalPath = DestinationPath + LocalPath;
                         lF.Name = item.Name;
                         // Swapping '/' for '\' keeps the length, so cutting the name off gives
                         // "C:\dl\halo\". PathParent becomes "/games/halo/".
-                        lF.FullPath = email.Replace("/", "\\").Substring(0, email.Length - lF.Name.Length);
+                        lF.FullPath = LocalPath.Replace("/", "\\").Substring(0, LocalPath.Length - lF.Name.Length);
                         lF.PathParent = item.FullPath.Substring(0, item.FullPath.Length - lF.Name.Length);
-                        lF.Name = item.Name;
                         lF.PathRemote = item.FullPath;
                         lF.Size = item.Size;
                         LLocalFiles.Add(lF);
