@@ -44,9 +44,18 @@ namespace LibFTP
         public int ReceiveBufferSize { get; set; }
         public int DefaultFileSystemBufferSize { get; set; }
 
+        /// <summary>
+        /// The callers read it to probe the connection: a client that is not connected throws
+        /// rather than answer with the folder FluentFTP keeps from before.
+        /// </summary>
         public FtpDirectory CurrentDirectory
         {
-            get { return new FtpDirectory(mClient.GetWorkingDirectory()); }
+            get
+            {
+                if (!mClient.IsConnected)
+                    throw new InvalidOperationException("Not connected.");
+                return new FtpDirectory(mClient.GetWorkingDirectory());
+            }
         }
 
         public void Connect()

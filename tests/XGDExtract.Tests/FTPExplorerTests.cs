@@ -191,7 +191,7 @@ namespace XGDExtract.Tests
         }
 
         [Fact]
-        public void Download_BringsTwoFoldersHome()
+        public void Download_BringsTwoFoldersHomeAndTheExplorerGoesOn()
         {
             string remote = mFtp.NewFolder(out string server);
             string folder = remote.Trim('/');
@@ -230,7 +230,21 @@ namespace XGDExtract.Tests
                     dialog.DialogResult = DialogResult.OK;
                     return true;
                 },
-                explorer => File.Exists(Path.Combine(local, "two", "b.bin")) && !Application.OpenForms.OfType<FTPDownload>().Any());
+                explorer =>
+                {
+                    if (!File.Exists(Path.Combine(local, "two", "b.bin")) || Application.OpenForms.OfType<FTPDownload>().Any())
+                        return false;
+                    // The download disconnected the explorer's client; the next listing connects again.
+                    UI.Get<Button>(explorer, "buttonUp").PerformClick();
+                    return true;
+                },
+                explorer =>
+                {
+                    if (!Listed(explorer))
+                        return false;
+                    Assert.Equal("/", UI.Get<string>(explorer, "currentDir"));
+                    return true;
+                });
             Assert.Equal(new byte[] { 1 }, File.ReadAllBytes(Path.Combine(local, "one", "a.bin")));
             Assert.Equal(new byte[] { 2, 2 }, File.ReadAllBytes(Path.Combine(local, "two", "b.bin")));
         }
